@@ -57,7 +57,7 @@ namespace CaldaVan.AxisMediaControl.Example
             quick.Cameras[0].PTZEnabled = true;
             quick.Cameras.RemoveAt(1);
             quick.Cameras.Add(new QuickAxisMediaControlCamera() { Name = "Car Park", URL = "192.0.2.12" });
-            Console.WriteLine("Validate: " + (quick.Validate() == null ? "null" : "errors"));
+            Console.WriteLine("Validate: " + Show(quick.Validate()));
 
             List<object> changes = new List<object>();
             List<object> adds = new List<object>();
