@@ -260,9 +260,9 @@ namespace CaldaVan.AxisMediaControl.Data
                     // camera under this interface.
                     if (!Cameras[i].NewCamera)
                     {
-                        ISAxisMediaControlCamera changeOPC = RTU.Project.Clone(Cameras[i].Camera, false) as ISAxisMediaControlCamera;
-                        Cameras[i].Unload(changeOPC);
-                        changes.Add(changeOPC);
+                        ISAxisMediaControlCamera changedCamera = RTU.Project.Clone(Cameras[i].Camera, false) as ISAxisMediaControlCamera;
+                        Cameras[i].Unload(changedCamera);
+                        changes.Add(changedCamera);
                     }
                     else
                     {
